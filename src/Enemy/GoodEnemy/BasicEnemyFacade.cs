@@ -1,0 +1,9 @@
+namespace Enemy.GoodEnemy
+{
+    public class BasicEnemyFacade : EnemyFacade
+    {
+        public class Pool : Pool<BasicEnemyFacade>
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace Enemy.Interfaces
+{
+    public class PauseGameSignal : Signal<PauseGameSignal>
+    {
+        
+    }
+}

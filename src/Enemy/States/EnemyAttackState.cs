@@ -1,0 +1,123 @@
+using Enemy.CigarEnemy.Interfaces;
+using Enemy.CigaretteEnemy.Interfaces;
+using Enemy.Installers;
+using Enemy.States;
+using UnityEngine;
+using Zenject;
+
+namespace Enemy.States
+{
+    public abstract class AbstractEnemyAttackState : IState
+    {
+        [System.Serializable]
+        public class Settings
+        {
+            [SerializeField]
+            private float _rotationSpeed;
+
+            [SerializeField]
+            private float _movementSpeed;
+
+            public float RotationSpeed => _rotationSpeed;
+
+            public float MovementSpeed => _movementSpeed;
+        }
+        
+        protected readonly EnemyController ux;
+        protected readonly Settings _settings;
+        protected readonly EnemyDeadState.Settings _deadStateSettings;
+
+
+        
+        private Vector3 _initialPosition;
+
+        [Inject]
+        protected AbstractEnemyAttackState(
+            EnemyController enemyController, 
+            Settings settings,
+            EnemyDeadState.Settings deadStateSettings)
+        {
+            ux = enemyController;
+            _settings = settings;
+            _deadStateSettings = deadStateSettings;
+        }
+        
+        public virtual void EnterState(object[] args = null)
+        {
+            if (_deadStateSettings.AttackingSprite != null)
+                ux.CurrentSprite = _deadStateSettings.AttackingSprite;
+
+            ux.Velocity = ((Vector2)ux.TargetTransform.position - ux.Position).normalized * _settings.MovementSpeed;
+        }
+
+        public virtual void ExitState()
+        {
+        }
+
+        public virtual void Update(){}
+
+        public virtual void FixedUpdate()
+        {
+            Rotate();
+            MoveTowardsBase();
+        }
+        
+        public virtual void OnCollision(Collision2D collidedObjectId)
+        {
+            if (collidedObjectId.collider.CompareTag("Stent"))
+                OnStentCollision(collidedObjectId);
+            else if (collidedObjectId.collider.CompareTag("Base"))
+                OnBaseCollision(collidedObjectId);
+        }
+
+        public abstract void OnStentCollision(Collision2D collidedObjectId);
+        
+        public abstract void OnBaseCollision(Collision2D collidedObjectId);
+
+        private void Rotate()
+        {
+            ux.Rotation = (ux.Rotation + _settings.RotationSpeed * Time.deltaTime) % 360;
+        }
+
+        private void MoveTowardsBase()
+        {
+            ux.Velocity = ((Vector2)ux.TargetTransform.position - ux.Position).normalized * _settings.MovementSpeed;
+        }
+    }
+
+    public partial class EnemyAttackState : AbstractEnemyAttackState
+    {
+        protected readonly EnemyController _enemyController;
+        protected readonly StateManager StateManager;
+        protected readonly EnemyInstaller.Settings _enemySettings;
+
+
+        private Vector3 _initialPosition;
+        
+        [Inject]
+        public EnemyAttackState(EnemyController enemyController,
+                                AbstractEnemyAttackState.Settings settings,
+                                EnemyDeadState.Settings deadStateSettings,
+                                StateManager stateManager,
+                                EnemyInstaller.Settings enemySettings) 
+                                : base(enemyController, settings, deadStateSettings)
+        {
+            _enemyController = enemyController;
+            StateManager = stateManager;
+            _enemySettings = enemySettings;
+        }
+        
+        public override void OnStentCollision(Collision2D collidedObjectId)
+        {
+            _enemySettings.Rigidbody2D.simulated = false;
+            StateManager.ChangeState((int)EnemyStates.Dead, new object[] { collidedObjectId.contacts[0].point});
+            _enemyController.StentCollisionsPool.Spawn(collidedObjectId.contacts[0].point, 0.4f);
+        }
+
+        public override void OnBaseCollision(Collision2D collidedObjectId)
+        {
+            StateManager.ChangeState((int)EnemyStates.Capture, new object[] { _enemyController.BuildingFacade });
+            _enemyController.BuildingCollisionsPool.Spawn(_enemyController.BuildingFacade.transform.position + Vector3.back, 1f);
+        }
+    }
+}

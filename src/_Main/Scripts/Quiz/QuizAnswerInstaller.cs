@@ -1,0 +1,25 @@
+using Lean.Localization;
+using UnityEngine.UI;
+using Zenject;
+
+namespace _Main.Scripts.Quiz
+{
+    public class QuizAnswerInstaller : MonoInstaller
+    {
+        [UnityEngine.SerializeField]
+        private Button _button;
+
+        [UnityEngine.SerializeField]
+        private LeanLocalizedTextMeshPro _display;
+
+        public override void InstallBindings()
+        {    
+            Container.DeclareSignal<QuizAnswerPresenter.AnswerSelectedSignal>();
+            Container.BindInstance(_button);
+            Container.BindInstance(_display);
+            Container.Bind<QuizAnswerModel>().AsSingle();
+            Container.Bind<IInitializable>().To<QuizAnswerPresenter>().AsSingle();
+            Container.Bind<QuizAnswerPresenter>().AsSingle();
+        }
+    }
+}
