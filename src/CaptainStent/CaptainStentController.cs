@@ -2,6 +2,7 @@ using System;
 using CaptainStent.Interfaces;
 using DoozyUI;
 using Enemy;
+using UniRx;
 using UnityEngine;
 using Zenject;
 using Debug = UnityEngine.Debug;

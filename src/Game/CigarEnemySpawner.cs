@@ -2,7 +2,6 @@ using Enemy.CigaretteEnemy;
 using Enemy.CigarEnemy;
 using Effects;
 using CaptainStent;
-using Enemy.Installers.Initializable;
 using Game.Building;
 using UnityEngine;
 using Zenject;

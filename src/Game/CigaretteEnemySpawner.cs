@@ -1,7 +1,6 @@
 using Enemy.CigaretteEnemy;
 using Effects;
 using CaptainStent;
-using Enemy.Installers.Initializable;
 using Game.Building;
 using Misc;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Enemy.CigarEnemy.Interfaces;
 using Enemy.CigaretteEnemy.Interfaces;
 using Enemy.Installers;
 using Enemy.States;

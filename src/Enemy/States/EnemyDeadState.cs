@@ -1,6 +1,5 @@
 using System;
 using Enemy.CigaretteEnemy.Interfaces;
-using Enemy.CigarEnemy.Interfaces;
 using Enemy.Interfaces;
 using Enemy.JunkFoodEnemy.States;
 using UnityEngine;

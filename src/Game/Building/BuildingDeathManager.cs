@@ -4,7 +4,7 @@ using Misc;
 using Quiz.QuizQuestion.QuizManager;
 using UniRx;
 using Zenject;
-using _Main.Scripts.Quests.DefendQuest;
+using static _Main.Scripts.Quests.DefendQuest;
 
 namespace Game.Building
 {

@@ -1,4 +1,3 @@
-using Enemy.CaptainStentEnemy.Manager;
 using Enemy.CigarEnemy.Managers;
 using Enemy.CigaretteEnemy.Managers;
 using Effects;
@@ -6,12 +5,10 @@ using Enemy.GoodEnemy;
 using Enemy.Installers;
 using CaptainStent;
 using Enemy.JunkFoodEnemy.Managers;
-using Enemy.Settings;
 using Game;
 using Game.Building;
 using UnityEngine;
 using Zenject;
-using Enemy.Managers;
 
 namespace Enemy.GoodEnemy.Managers
 {

@@ -12,7 +12,7 @@ namespace _Main.Scripts.Hospital
         }
         void OnDisable()
         {
-            AudioSource audioSource = UIManager.Soundy.GetChannelPlayingClip("ambulance");
+            AudioSource audioSource = UIManager.Soundy.GetChannelPlayingClip("Ambulance");
             if (audioSource != null) { audioSource.Stop(); audioSource.clip = null; }
         }
     }

@@ -1,3 +1,5 @@
+using _Main.Scripts.GameState;
+using _Main.Scripts.GameState.Interfaces;
 using _Main.Scripts.Map.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,6 +16,8 @@ namespace _Main.Scripts.Map
         {
             Container.BindInstance(_settings.MapScrollRect);
             Container.BindInstance(_settings.Clouds);
+            foreach (var level in _settings.Levels)
+                Container.BindInstance<ILevel>(level);
 
             Container.Bind<IMapAnimation>().To<MapAnimationController>().AsSingle();
             Container.Bind<IInitializable>().To<MapAnimationController>().AsSingle();
@@ -28,6 +32,9 @@ namespace _Main.Scripts.Map
         {
             [SerializeField] private ScrollRect _mapScrollRect;
             [SerializeField] private UIElement[] _clouds;
+            [SerializeField] private LevelFacade[] _levels;
+
+            public LevelFacade[] Levels => _levels;
 
             public ScrollRect MapScrollRect
             {

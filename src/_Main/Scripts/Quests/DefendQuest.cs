@@ -24,7 +24,7 @@ namespace _Main.Scripts.Quests
         private readonly IEventTimer _eventTimer;
         private readonly List<SubQuest.ITimeEvent> _questEvents;
         private readonly PauseGameSignal _pauseGameSignal;
-        private readonly Enemy.EnemyManagerFacade _oxygenEnemyManager;
+        private readonly global::Enemy.EnemyManagerFacade _oxygenEnemyManager;
         private bool _isFinished;
 
         [Inject]

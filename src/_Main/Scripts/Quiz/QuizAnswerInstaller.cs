@@ -15,6 +15,8 @@ namespace _Main.Scripts.Quiz
         public override void InstallBindings()
         {    
             Container.DeclareSignal<QuizAnswerPresenter.AnswerSelectedSignal>();
+            Container.BindSignal<string, QuizAnswerPresenter.AnswerSelectedSignal>()
+                .To<global::Quiz.QuizQuestion.QuizQuestionPresenter>(x => x.OnAnswerSelected).AsSingle();
             Container.BindInstance(_button);
             Container.BindInstance(_display);
             Container.Bind<QuizAnswerModel>().AsSingle();

@@ -7,13 +7,13 @@ namespace _Main.Scripts.Quests.SubQuest.OxygenSpawnEvent
     public class EnemySpawnWithNotificationEventWithNotificationManager : AbstractEventWithNotificationController, ITimeEvent
     {
         private readonly BuildingFacade _buildingFacade;
-        private readonly Enemy.EnemyManagerFacade _enemySpawner;
+        private readonly global::Enemy.EnemyManagerFacade _enemySpawner;
 
         [Inject]
         public EnemySpawnWithNotificationEventWithNotificationManager(QuestEventInstaller.Settings settings, IFacialExpressionManager facialExpressionManager,BuildingFacade buildingFacade, int enemyType, DiContainer container) : base(settings, facialExpressionManager)
         {
             _buildingFacade = buildingFacade;
-            _enemySpawner = container.ResolveAll<Enemy.EnemyManagerFacade>()[enemyType];
+            _enemySpawner = container.ResolveAll<global::Enemy.EnemyManagerFacade>()[enemyType];
         }
 
         public override void OnQuestEventStart()

@@ -7,10 +7,10 @@ namespace _Main.Scripts.Quests.SubQuest.SpawnEvent
     {
         private readonly SpawnEventInstaller.Settings _settings;
         private readonly BuildingFacade _buildingFacade;
-        private readonly Enemy.EnemyManagerFacade _enemyManagerFacade;
+        private readonly global::Enemy.EnemyManagerFacade _enemyManagerFacade;
 
         public SpawnEventManager(SpawnEventInstaller.Settings settings, int enemySpawnerId, 
-            List<Enemy.EnemyManagerFacade> enemyManagers, BuildingFacade buildingFacade)
+            List<global::Enemy.EnemyManagerFacade> enemyManagers, BuildingFacade buildingFacade)
         {
             _settings = settings;
             _buildingFacade = buildingFacade;

@@ -1,0 +1,7 @@
+namespace CaptainStent.FacialExpresionsManager
+{
+    public interface IFacialExpressionManager
+    {
+        void SetFacialExpression(CaptainStentFace face);
+    }
+}

@@ -1,0 +1,9 @@
+using Misc;
+
+namespace CaptainStent.Interfaces
+{
+    public interface IScreenTapListener
+    {
+        void OnScreenTapped(Ref<bool> isReleased);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Enemy.CigaretteEnemy.Interfaces
+{
+    public interface IFragmentsManager
+    {
+        void SetupFragments();
+    }
+}

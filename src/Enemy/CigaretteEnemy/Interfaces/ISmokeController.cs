@@ -1,0 +1,7 @@
+namespace Enemy.CigaretteEnemy.Interfaces
+{
+    public interface ISmokeController
+    {
+        void EnableSmoke(bool enable);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Enemy.Interfaces
+{
+    public interface ICollisionHandler
+    {
+        void OnCollision(Collision2D collidedObjectId);
+    }
+}

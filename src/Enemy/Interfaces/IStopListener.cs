@@ -1,0 +1,7 @@
+namespace Enemy.Interfaces
+{
+    public interface IStopListener
+    {
+        void OnStop();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Building.Interfaces
+{
+    public interface IDeathMonitor
+    {
+        void OnDeath(int currentHealthValue);
+    }
+}

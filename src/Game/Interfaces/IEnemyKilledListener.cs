@@ -1,0 +1,7 @@
+namespace Game.Interfaces
+{
+    public interface IEnemyKilledListener
+    {
+        void OnEnemyKilled(int numberOfAlreadyKilled);
+    }
+}

@@ -1,0 +1,10 @@
+using Game.Building;
+
+namespace Game.Interfaces
+{
+    public interface IEnemySpawner
+    {
+        void StartSpawning(BuildingFacade buildingFacade);
+        void StopSpawning();
+    }
+}

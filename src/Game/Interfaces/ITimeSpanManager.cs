@@ -1,0 +1,8 @@
+namespace Game.Interfaces
+{
+    public interface ITimeSpanManager
+    {
+        float TimeSpan { get; set; }
+        float StartTimeSpan { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Misc.Timer.EventTimer
+{
+    public interface IEventVisualizer
+    {
+        void OnEventAdded(float occuranceTime, float duration);
+        void ClearEvents();
+    }
+}

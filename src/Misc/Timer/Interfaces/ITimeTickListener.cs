@@ -1,0 +1,7 @@
+namespace Misc.Timer.Interfaces
+{
+    public interface ITimeTickListener
+    {
+        void OnTimeTick(float value, float initialValue);
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+namespace _Main.Scripts.GameState
+{
+    [Serializable]
+    public class Level
+    {
+        public enum LevelCompleteState
+        {
+            Locked,
+            Available,
+            Visited,
+            Completed
+        }
+
+        [SerializeField] private int _id;
+        [SerializeField] private LevelCompleteState _completeState;
+
+        public int Id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        public LevelCompleteState CompleteState
+        {
+            get { return _completeState; }
+            set { _completeState = value; }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace _Main.Scripts.Quests
+{
+    public interface IBuildingDefendQuest
+    {
+        void StartQuest();
+        void RetryQuest();
+    }
+}

@@ -1,0 +1,7 @@
+namespace _Main.Scripts.Quests.SubQuest
+{
+    public interface IQuestEvent
+    {
+        void Execute();
+    }
+}

@@ -1,0 +1,9 @@
+namespace _Main.Scripts.Quests.SubQuest
+{
+    public interface ITimeEvent
+    {
+        float OccuranceTime { get; }
+        bool Show { get; }
+        void Execute();
+    }
+}

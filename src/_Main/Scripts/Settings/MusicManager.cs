@@ -1,0 +1,6 @@
+namespace _Main.Scripts.Settings
+{
+    public class MusicManager
+    {
+    }
+}
