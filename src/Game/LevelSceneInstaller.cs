@@ -1,6 +1,7 @@
 using System;
 using _Main.Scripts.Quests;
 using CaptainStent;
+using CaptainStent.FacialExpresionsManager;
 using DoozyUI;
 using Enemy;
 using Enemy.Interfaces;
@@ -25,8 +26,8 @@ namespace Game
 
             Container.BindInstance(_settings.MainCanvas);
             Container.Bind<BuildingFacade>().FromSubContainerResolve().ByNewPrefab(_settings.Building).AsSingle();
-            Container.BindInterfacesAndSelfTo<CaptainStentFacade>().FromSubContainerResolve()
-                .ByNewPrefab(_settings.CaptainStent).AsSingle();
+            Container.BindInstance(_settings.CaptainStent);
+            Container.BindInstance<IFacialExpressionManager>(_settings.CaptainStent);
             foreach (var enemyManager in _settings.EnemyManagers)
                 Container.BindInstance(enemyManager);
             Container.Bind<EnemySpawnersComposite>().AsSingle();
@@ -42,13 +43,13 @@ namespace Game
             [SerializeField] private int _levelId;
             [SerializeField] private UICanvas _mainCanvas;
             [SerializeField] private GameObject _building;
-            [SerializeField] private GameObject _captainStent;
+            [SerializeField] private CaptainStentFacade _captainStent;
             [SerializeField] private EnemyManagerFacade[] _enemyManagers;
 
             public int LevelId => _levelId;
             public UICanvas MainCanvas => _mainCanvas;
             public GameObject Building => _building;
-            public GameObject CaptainStent => _captainStent;
+            public CaptainStentFacade CaptainStent => _captainStent;
             public EnemyManagerFacade[] EnemyManagers => _enemyManagers;
         }
     }

@@ -24,8 +24,6 @@ namespace Lean.Localization
     {
         [SerializeField] private string _phraseName;
 
-        public LeanLocalizedString(string phraseName) { _phraseName = phraseName; }
-
         public string Text => LeanLocalization.GetTranslationText(_phraseName);
     }
 

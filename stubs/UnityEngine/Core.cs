@@ -71,6 +71,9 @@ namespace UnityEngine
             return go;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            SceneManagement.SceneManager.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).ToArray();
+
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) go.DestroyHierarchy();

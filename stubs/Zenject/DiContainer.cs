@@ -160,7 +160,13 @@ namespace Zenject
 
         private object Provide(Binding b, Type contract)
         {
-            if (b.PoolType != null) return Singleton(b, () => CreatePool(b));
+            if (b.PoolType != null)
+            {
+                if (_singletons.TryGetValue(b, out var existing)) return existing;
+                var pool = Singleton(b, () => Construct(b.PoolType));
+                SetupPool(b, (IMemoryPoolSetup) pool);
+                return pool;
+            }
             switch (b.From)
             {
                 case From.Instance: return b.Instance;
@@ -231,9 +237,8 @@ namespace Zenject
             return current;
         }
 
-        private object CreatePool(Binding b)
+        private void SetupPool(Binding b, IMemoryPoolSetup pool)
         {
-            var pool = (IMemoryPoolSetup) Construct(b.PoolType);
             Func<object> factory;
             if (b.From == From.SubContainer)
                 factory = () => RunPrefabContext(b.Prefab, Parent(b)).Resolve(b.Concrete);
@@ -245,7 +250,6 @@ namespace Zenject
                     return clone.GetComponent(b.Concrete);
                 };
             pool.Setup(factory, b.InitialSize, b.FixedSize);
-            return pool;
         }
 
         private object Construct(Type type)

@@ -41,6 +41,7 @@ namespace Enemy.Installers
             Container.DeclareSignal<EnemyCollisionDetector.CollisionDetectedSignal>();
             
             Container.BindInterfacesAndSelfTo<StateManager>().AsSingle();
+            Container.DeclareSignal<EnemyChangeStateSignal>();
             Container.BindSignal<Ref<int>, EnemyChangeStateSignal>()
                 .To<StateManager>(x => x.ChangeState).AsSingle();
 
