@@ -24,6 +24,7 @@ namespace Example
         public static void Start()
         {
             Engine.Reset();
+            UnityEngine.Random.InitState(1);
             var project = new GameObject("ProjectContext");
             UnityEngine.Object.DontDestroyOnLoad(project);
             Build.Context<ProjectContext>(project, typeof(ProjectInstaller));

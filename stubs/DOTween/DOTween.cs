@@ -152,8 +152,17 @@ namespace DG.Tweening
         public static void Tick(float deltaTime, float unscaledDeltaTime)
         {
             foreach (var tween in Active.ToList())
-                if (tween.Advance(deltaTime) && tween.AutoKill)
+            {
+                try
+                {
+                    if (tween.Advance(deltaTime) && tween.AutoKill) Active.Remove(tween);
+                }
+                catch (Exception e)
+                {
                     Active.Remove(tween);
+                    Debug.LogException(e);
+                }
+            }
         }
 
         public static void Clear() => Active.Clear();

@@ -1,5 +1,5 @@
 // Small replacement for the Initiate scene-fade asset (not served by a registry): waits, fades to the
-// colour, loads the scene, then fades back in; one fade at a time.
+// colour, loads the scene, then fades back in; one fade at a time until its scene is loaded.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -20,13 +20,12 @@ public static class Initiate
     private class Fader : MonoBehaviour
     {
         private string _scene;
-        private float _fadeTime, _loadAt, _endAt, _elapsed;
+        private float _loadAt, _endAt, _elapsed;
         private bool _loaded;
 
         public void Begin(string scene, float fadeTime, float delay, float holdTime)
         {
             _scene = scene;
-            _fadeTime = fadeTime;
             _loadAt = delay + fadeTime;
             _endAt = _loadAt + holdTime + fadeTime;
         }
@@ -37,6 +36,7 @@ public static class Initiate
             if (!_loaded && _elapsed >= _loadAt)
             {
                 _loaded = true;
+                _fader = null;
                 SceneManager.LoadScene(_scene);
             }
             if (_elapsed >= _endAt) Destroy(gameObject);

@@ -25,7 +25,7 @@ namespace _Main.Scripts.Map
 
         public void Initialize()
         {
-            _gameStateManager.CurrentGameState.Subscribe(_gameStateListener.OnGameStateChange);
+            _gameStateManager.CurrentGameState.Subscribe(_gameStateListener.OnGameStateChange).AddTo(_scrollRect);
         }
 
         public void SetFocus(Vector3 position, float duration)
