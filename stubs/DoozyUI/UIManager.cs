@@ -82,7 +82,6 @@ namespace DoozyUI
 
         public string Title { get; private set; }
         public string Message { get; private set; }
-        public Sprite Icon { get; private set; }
 
         internal static UINotification Show(string name, string title, string message, Sprite icon, string[] buttonNames,
             UnityAction[] callbacks, UnityAction hideCallback)
@@ -90,7 +89,6 @@ namespace DoozyUI
             var notification = new GameObject(name, typeof(RectTransform)).AddComponent<UINotification>();
             notification.Title = title;
             notification.Message = message;
-            notification.Icon = icon;
             notification._hideCallback = hideCallback;
             for (var i = 0; i < buttonNames.Length; i++)
                 notification.AddButton(buttonNames[i]).onClick.AddListener(callbacks[i]);

@@ -165,10 +165,6 @@ namespace UnityEngine
             foreach (var child in go.transform.Children.ToList()) Collect(child.gameObject, includeInactive, result);
         }
 
-        public static GameObject Find(string name) =>
-            SceneManagement.SceneManager.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>())
-                .FirstOrDefault(t => t.name == name)?.gameObject;
-
         internal void DestroyHierarchy()
         {
             if (Destroyed) return;
@@ -241,12 +237,9 @@ namespace UnityEngine
 
         public Transform parent { get => _parent; set => SetParent(value); }
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => Children.Count;
-        public Transform GetChild(int i) => Children[i];
         public IEnumerator GetEnumerator() => Children.ToList().GetEnumerator();
 
         public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
-        public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
 
         public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
