@@ -137,7 +137,9 @@ namespace Example
             {
                 var sprite = enemy.GetComponent<SpriteRenderer>();
                 var smoke = enemy.transform.Find("Smoke");
-                Engine.Print($"  enemy {sprite.sprite} at {enemy.transform.position}{(sprite.enabled ? "" : " exploded")}{(smoke != null && smoke.gameObject.activeSelf ? ", smoking" : "")}");
+                var velocity = enemy.GetComponent<Rigidbody2D>().velocity;
+                var motion = velocity.magnitude < 0.1f ? "still" : Vector2.Dot(velocity, enemy.transform.position) > 0 ? "knocked back" : "flying at the heart";
+                Engine.Print($"  enemy {sprite.sprite} at {enemy.transform.position}, {(sprite.enabled ? motion : "exploded")}{(smoke != null && smoke.gameObject.activeSelf ? ", smoking" : "")}");
             }
             var question = Visible<LeanLocalizedTextMeshPro>().FirstOrDefault(t => t.name == "Question");
             if (question != null)
