@@ -145,7 +145,9 @@ namespace Example
             if (question != null)
                 Engine.Print($"  quiz: {question.Text} [{string.Join(", ", Visible<Button>().Where(b => b.name.StartsWith("Answer")).Select(b => Label(b) + " " + b.image.color))}]");
             foreach (var level in Visible<LevelFacade>())
-                Engine.Print($"  level marker {level.name}: {level.LevelInfo.CompleteState}");
+                Engine.Print($"  level marker {level.name}: {level.LevelInfo.CompleteState}, circle scale {F(level.GetComponent<Image>().transform.localScale.x)}");
+            var clouds = Visible<UIElement>().Count();
+            if (SceneManager.ActiveSceneName == "Map") Engine.Print($"  clouds {clouds} showing");
             var zoom = Visible<PinchZoom>().FirstOrDefault();
             if (zoom != null)
                 Engine.Print($"  map scale {F(zoom.transform.localScale.x)}, at {zoom.transform.localPosition}, scrolling {(zoom.GetComponentInChildren<ScrollRect>() ?? zoom.transform.parent.GetComponent<ScrollRect>()).enabled}");
