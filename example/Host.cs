@@ -86,10 +86,13 @@ namespace Example
                     new Touch {position = new Vector2(Screen.width / 2f - spread, 900), deltaPosition = -delta});
                 Engine.Step();
             }
+            var scrolling = Visible<ScrollRect>().Any(s => s.enabled);
             Input.SetTouches();
             Engine.Step();
             var zoom = Visible<PinchZoom>().FirstOrDefault();
-            if (zoom != null) Engine.Print("[pinch] map scale " + zoom.transform.localScale.x.ToString("F2", CultureInfo.InvariantCulture));
+            if (zoom != null)
+                Engine.Print($"[pinch] map scale {zoom.transform.localScale.x.ToString("F2", CultureInfo.InvariantCulture)}, scrolling " +
+                             $"{(scrolling ? "on" : "off")} while pinching, {(Visible<ScrollRect>().Any(s => s.enabled) ? "on" : "off")} after");
         }
 
         public static System.Collections.Generic.IEnumerable<T> Visible<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>();
