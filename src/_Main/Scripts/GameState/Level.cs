@@ -20,7 +20,6 @@ namespace _Main.Scripts.GameState
         public int Id
         {
             get { return _id; }
-            set { _id = value; }
         }
 
         public LevelCompleteState CompleteState
