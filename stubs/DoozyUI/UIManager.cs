@@ -39,7 +39,7 @@ namespace DoozyUI
                 {
                     if (_channels != null) return _channels;
                     _channels = new GameObject("Soundy");
-                    Object.DontDestroyOnLoad(_channels);
+                    UnityEngine.Object.DontDestroyOnLoad(_channels);
                     return _channels;
                 }
             }
@@ -51,27 +51,19 @@ namespace DoozyUI
 
         public static UINotification ShowNotification(string name, float lifetime, bool addToQueue, string title, string message,
             Sprite icon, string[] buttonNames, UnityAction[] buttonCallbacks) =>
-            UINotification.Show(name, title, message, icon, buttonNames, buttonCallbacks, null);
+            UINotification.Show(name, title, message, buttonNames, buttonCallbacks, null);
 
         public static UINotification ShowNotification(string name, float lifetime, bool addToQueue, string[] buttonNames,
             UnityAction[] buttonCallbacks, UnityAction hideCallback) =>
-            UINotification.Show(name, null, null, null, buttonNames, buttonCallbacks, hideCallback);
+            UINotification.Show(name, null, null, buttonNames, buttonCallbacks, hideCallback);
 
         public static UINotification ShowNotification(string name, float lifetime, bool addToQueue, string title, string message,
             Sprite icon, UnityAction hideCallback) =>
-            UINotification.Show(name, title, message, icon, new string[0], new UnityAction[0], hideCallback);
+            UINotification.Show(name, title, message, new string[0], new UnityAction[0], hideCallback);
 
         public static void HideUiElement(string elementName)
         {
-            foreach (var notification in Object.FindNotifications().Where(n => n.name == elementName)) notification.Hide();
-        }
-
-        private static class Object
-        {
-            public static IEnumerable<UINotification> FindNotifications() =>
-                UnityEngine.SceneManagement.SceneManager.Roots.Select(r => r.GetComponent<UINotification>()).Where(n => n != null).ToList();
-
-            public static void DontDestroyOnLoad(GameObject go) => UnityEngine.Object.DontDestroyOnLoad(go);
+            foreach (var notification in UnityEngine.Object.FindObjectsOfType<UINotification>().Where(n => n.name == elementName)) notification.Hide();
         }
     }
 
@@ -83,7 +75,7 @@ namespace DoozyUI
         public string Title { get; private set; }
         public string Message { get; private set; }
 
-        internal static UINotification Show(string name, string title, string message, Sprite icon, string[] buttonNames,
+        internal static UINotification Show(string name, string title, string message, string[] buttonNames,
             UnityAction[] callbacks, UnityAction hideCallback)
         {
             var notification = new GameObject(name, typeof(RectTransform)).AddComponent<UINotification>();

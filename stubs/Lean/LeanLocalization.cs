@@ -11,7 +11,7 @@ namespace Lean.Localization
     {
         private static readonly Dictionary<(string, string), string> Translations = new Dictionary<(string, string), string>();
 
-        public static string CurrentLanguage { get; set; } = "English";
+        public static string CurrentLanguage { get; } = "English";
 
         public static void SetTranslation(string language, string phraseName, string text) => Translations[(language, phraseName)] = text;
 

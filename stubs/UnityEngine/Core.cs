@@ -96,11 +96,8 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
         public bool activeSelf => ActiveSelf;
         public bool activeInHierarchy => !Destroyed && !IsPrefab && ActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components) : this(name, false, components)
         {
@@ -235,7 +232,7 @@ namespace UnityEngine
         private Transform _parent;
         internal readonly List<Transform> Children = new List<Transform>();
 
-        public Transform parent { get => _parent; set => SetParent(value); }
+        public Transform parent => _parent;
         public Transform root => _parent == null ? this : _parent.root;
         public IEnumerator GetEnumerator() => Children.ToList().GetEnumerator();
 
