@@ -59,6 +59,7 @@ namespace Example
             public int Id;
             public float Duration;
             public int HeartHealth;
+            public float SpawnIntervalScale = 1f;
             public QuestEvent[] Events;
         }
 
@@ -70,7 +71,7 @@ namespace Example
                 new QuestEvent {Time = 4, EnemyType = 3, Message = "OxygenIsComing", Face = CaptainStentFace.Happy},
                 new QuestEvent {Time = 10, EnemyType = 2},
             }},
-            new Level {Id = 2, Duration = 40, HeartHealth = 5, Events = new[]
+            new Level {Id = 2, Duration = 40, HeartHealth = 10, SpawnIntervalScale = 1.5f, Events = new[]
             {
                 new QuestEvent {Time = 1, EnemyType = 0},
                 new QuestEvent {Time = 5, EnemyType = 3, Message = "OxygenIsComing", Face = CaptainStentFace.Happy},
@@ -78,7 +79,7 @@ namespace Example
                 new QuestEvent {Time = 20, EnemyType = 2},
                 new QuestEvent {Time = 25, EnemyType = 4},
             }},
-            new Level {Id = 3, Duration = 60, HeartHealth = 5, Events = new[]
+            new Level {Id = 3, Duration = 60, HeartHealth = 10, SpawnIntervalScale = 2.5f, Events = new[]
             {
                 new QuestEvent {Time = 1, EnemyType = 0},
                 new QuestEvent {Time = 5, EnemyType = 3, Message = "OxygenIsComing", Face = CaptainStentFace.Happy},
@@ -129,12 +130,12 @@ namespace Example
             var captainStent = MakeCaptainStent(canvas);
             var managers = new[]
             {
-                MakeEnemyManager(0, typeof(CigaretteEnemyManagerInstaller), MakeEnemy("Cigarette", typeof(CigaretteEnemyStateInstaller), true, 0), 6f, 4),
-                MakeEnemyManager(1, typeof(CigarEnemyManagerInstaller), MakeEnemy("Cigar", typeof(CigarEnemyStateInstaller), true, 3), 7f, 4),
-                MakeEnemyManager(2, typeof(JunkFoodEnemyManagerInstaller), MakeEnemy("Junk food", typeof(JunkFoodEnemyStateInstaller), false, 0), 8f, 4),
-                MakeEnemyManager(3, typeof(GoodEnemyManagerInstaller), MakeEnemy("Oxygen", typeof(GoodEnemyStateInstaller), false, 0), 6f, 4),
-                MakeEnemyManager(4, typeof(MultipleSpriteGoodFoodEnemyManagerInstaller), MakeEnemy("Good food", typeof(CigarEnemyStateInstaller), false, 1), 5f, 15),
-                MakeEnemyManager(5, typeof(MultipleSpriteJunkFoodEnemyManagerInstaller), MakeEnemy("Junk food mix", typeof(CigarEnemyStateInstaller), false, 1), 5f, 15),
+                MakeEnemyManager(0, typeof(CigaretteEnemyManagerInstaller), MakeEnemy("Cigarette", typeof(CigaretteEnemyStateInstaller), true, 0), 6f * level.SpawnIntervalScale, 4),
+                MakeEnemyManager(1, typeof(CigarEnemyManagerInstaller), MakeEnemy("Cigar", typeof(CigarEnemyStateInstaller), true, 3), 7f * level.SpawnIntervalScale, 4),
+                MakeEnemyManager(2, typeof(JunkFoodEnemyManagerInstaller), MakeEnemy("Junk food", typeof(JunkFoodEnemyStateInstaller), false, 0), 8f * level.SpawnIntervalScale, 4),
+                MakeEnemyManager(3, typeof(GoodEnemyManagerInstaller), MakeEnemy("Oxygen", typeof(GoodEnemyStateInstaller), false, 0), 6f * level.SpawnIntervalScale, 4),
+                MakeEnemyManager(4, typeof(MultipleSpriteGoodFoodEnemyManagerInstaller), MakeEnemy("Good food", typeof(CigarEnemyStateInstaller), false, 1), 5f * level.SpawnIntervalScale, 15),
+                MakeEnemyManager(5, typeof(MultipleSpriteJunkFoodEnemyManagerInstaller), MakeEnemy("Junk food mix", typeof(CigarEnemyStateInstaller), false, 1), 5f * level.SpawnIntervalScale, 15),
             };
 
             var scene = Context<SceneContext>(Go("SceneContext"), typeof(CaptainStentScriptableInstaller), typeof(EnemySettingsInstaller),
