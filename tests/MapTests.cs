@@ -65,9 +65,11 @@ namespace Tests
         public void TheFinishPopupShowsOnceAllLevelsAreCompleted()
         {
             using var play = new Play("scene Map");
-            Progress(play, Level.LevelCompleteState.Completed, Level.LevelCompleteState.Completed, Level.LevelCompleteState.Completed);
-            play.Do("scene Map", "wait 1.1");
-            Assert.Contains("[popup] FinishGameHeartlandPopup", play.Printed());
+            var gameStateManager = ProjectContext.Instance.Container.Resolve<GameStateManager>();
+            gameStateManager.CurrentGameState.Value.Levels.ForEach(level => level.CompleteState = Level.LevelCompleteState.Completed);
+            gameStateManager.Save();
+            play.Do("scene Map", "wait 1.1");   // back on the map, as after the last level is won
+            Assert.Single(play.Printed().Split('\n'), line => line.StartsWith("[popup] FinishGameHeartlandPopup"));
             play.Restart();
             play.Do("scene Map", "wait 1.1");
             Assert.DoesNotContain("FinishGameHeartlandPopup", play.Printed());

@@ -115,9 +115,13 @@ namespace DoozyUI
     public class UIElement : MonoBehaviour
     {
         public UnityEvent OnOutAnimationsFinish = new UnityEvent();
+        private bool _hidden;
 
+        // An element already hidden or hiding is not hidden again: its out animation finishes once.
         public void Hide(bool instantAction)
         {
+            if (_hidden) return;
+            _hidden = true;
             DG.Tweening.TweenSettingsExtensions.OnComplete(
                 DG.Tweening.DOTween.To(() => 0f, x => { }, 1f, instantAction ? 0f : 1f), () =>
                 {
