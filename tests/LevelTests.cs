@@ -57,6 +57,11 @@ namespace Tests
             Assert.False(fist.GetComponent<SpriteRenderer>().flipY);
             play.Do("tap up");
 
+            // A quick press with a shorter deceleration: the speed still settles back to the default.
+            Build.Set(play.Scene.Resolve<CaptainStentSettings>(), "_deceleration", 0.25f);
+            play.Do("key space down", "wait 0.1", "key space up", "wait 1.5");
+            Assert.InRange(stent.MovementSpeed, 35f, 35.1f);
+
             stent.ChangeState((int) CaptainStentStateInstaller.CaptainStentStates.Idle);
             Assert.False(fist.GetComponent<SpriteRenderer>().enabled);
             Assert.Equal(0f, Turned(play, fist, 0.5f), 1);

@@ -6,6 +6,7 @@ using Example;
 using Game.Building;
 using Game.Interfaces;
 using Lean.Localization;
+using Misc.Timer.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -58,6 +59,11 @@ namespace Tests
             play.Do("wait 3.1");
             Assert.Equal(1, Host.Visible<EnemyCollisionDetector>().Count(e => e.name == "Cigarette(Clone)" && e.transform.position.magnitude > 8));
             Assert.DoesNotContain("StentCommentaryPopup -", play.Printed());
+
+            // Init a second time: the timer starts over and runs at its normal speed.
+            play.Scene.Resolve<ITimer>().Init(20);
+            play.Do("wait 2");
+            Assert.InRange(Filled(play), 0.09f, 0.11f);
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace CaptainStent
         private readonly CaptainStentController _captainStentController;
 
         private bool _isTweening;
+        private Tweener _speedTween;
 
         [Inject]
         public Movement(CaptainStentSettings captainStentSettings, Settings settings, CaptainStentData captainStentData,
@@ -51,9 +52,10 @@ namespace CaptainStent
 
         public void OnScreenTapped(Ref<bool> isReleased)
         {
+            _speedTween?.Kill();
             if (isReleased)
             {
-                DOTween.To(
+                _speedTween = DOTween.To(
                     () => _captainStentController.MovementSpeed,
                     x => _captainStentController.MovementSpeed = x,
                     _captainStentSettings.DefaultMovementSpeed,
@@ -65,7 +67,7 @@ namespace CaptainStent
                 
                 UIManager.PlaySound( _captainStentController.MovementDirection > 0 ? "Swoosh_2" : "Swoosh_1");
 
-                DOTween.To(
+                _speedTween = DOTween.To(
                     () => _captainStentController.MovementSpeed,
                     x => _captainStentController.MovementSpeed = x,
                     _captainStentSettings.BoostedMovementSpeed,

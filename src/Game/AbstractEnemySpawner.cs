@@ -1,3 +1,4 @@
+using System;
 using Enemy;
 using UniRx;
 using UnityEngine;
@@ -7,7 +8,7 @@ using Game.Building;
 
 namespace Game
 {
-    public abstract class AbstractEnemySpawner<TItem> : IEnemySpawner, ITimeSpanManager, IInitializable where TItem : EnemyFacade
+    public abstract class AbstractEnemySpawner<TItem> : IEnemySpawner, ITimeSpanManager, IInitializable, IDisposable where TItem : EnemyFacade
     {
         
         protected Vector3 ScreenCenter;
@@ -18,6 +19,7 @@ namespace Game
         private BuildingFacade _buildingFacade;
         protected float StartTimeSpanValue;
         private float _elapsed;
+        private IDisposable _updateSubscription;
 
         public abstract TItem SpawnItem(BuildingFacade buildingFacade);
 
@@ -60,7 +62,7 @@ namespace Game
             ScreenCenter = mainCamera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, mainCamera.nearClipPlane));
             _radius = (ScreenCenter - LeftBottomCorner).magnitude;
 
-            Observable.EveryUpdate()
+            _updateSubscription = Observable.EveryUpdate()
                       .Subscribe(_ =>
                        {
                            if (!_isSpawning || _buildingFacade == null)
@@ -73,6 +75,11 @@ namespace Game
                            _elapsed = 0f;
                            SpawnItem(_buildingFacade);
                        });
+        }
+
+        public void Dispose()
+        {
+            _updateSubscription?.Dispose();
         }
 
         public virtual Vector3 GetNewStartPosition()

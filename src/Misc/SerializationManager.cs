@@ -13,9 +13,11 @@ namespace Misc
             BinaryFormatter bf = new BinaryFormatter();
             try
             {
-                FileStream file = File.Create(destination);
-                bf.Serialize(file, data);
-                file.Close();
+                using (FileStream file = File.Create(destination))
+                {
+                    bf.Serialize(file, data);
+                    file.Close();
+                }
             }
             catch (System.Exception e)
             {
@@ -30,10 +32,12 @@ namespace Misc
                 return default(T);
 
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(destination, FileMode.Open);
-            T loadedData = (T)bf.Deserialize(file);
-            file.Close();
-            return loadedData;
+            using (FileStream file = File.Open(destination, FileMode.Open))
+            {
+                T loadedData = (T)bf.Deserialize(file);
+                file.Close();
+                return loadedData;
+            }
         }
     }
 }

@@ -13,6 +13,7 @@ namespace CaptainStent.FacialExpresionsManager
             Container.BindInstance(_faceImage);
             Container.Bind<FacialExpressionsModel>().AsSingle();
             Container.Bind<IFacialExpressionManager>().To<FacialExpressionsController>().AsSingle();
+            Container.Bind<IInitializable>().To<FacialExpressionsController>().AsSingle();
         }
     }
 }

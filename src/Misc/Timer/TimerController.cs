@@ -5,7 +5,7 @@ using Zenject;
 
 namespace Misc.Timer
 {
-    public class TimerController : Interfaces.ITimer
+    public class TimerController : Interfaces.ITimer, IDisposable
     {
         protected readonly TimerModel TimerModel;
 
@@ -19,7 +19,7 @@ namespace Misc.Timer
 
         public void Restart()
         {
-            TimerModel.ElapsedSeconds.Value = TimerModel.Duration;
+            Init(TimerModel.Duration);
             TimerModel.StartTimer = true;
         }
 
@@ -37,7 +37,7 @@ namespace Misc.Timer
 
         public void Stop()
         {
-            _frameObservable.Dispose();
+            _frameObservable?.Dispose();
             TimerModel.ElapsedSeconds.Value = 0;
             TimerModel.StartTimer = false;
         }
@@ -47,6 +47,7 @@ namespace Misc.Timer
             TimerModel.Initialize();
             TimerModel.Duration = duration;
             TimerModel.ElapsedSeconds.Value = duration;
+            _frameObservable?.Dispose();
             _frameObservable = Observable.EveryUpdate()
                 .Subscribe(x =>
                     {
@@ -60,6 +61,11 @@ namespace Misc.Timer
                             TimerModel.StartTimer = false;
                         }
                     });
+        }
+
+        public void Dispose()
+        {
+            _frameObservable?.Dispose();
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Misc.Timer
             Container.Bind<TimerModel>().AsSingle();
             Container.Bind<IInitializable>().To<TimerModel>().AsSingle();
             Container.Bind<Interfaces.ITimer>().To<TimerController>().AsSingle();
+            Container.Bind<IDisposable>().To<TimerController>().AsSingle();
             Container.BindSignal<PauseGameSignal>().To((TimerController x) => new Action(x.Pause)).AsSingle();
         }
     }

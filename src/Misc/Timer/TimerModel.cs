@@ -30,6 +30,9 @@ namespace Misc.Timer
 
         public void Initialize()
         {
+            if (_isInit) return;
+            _isInit = true;
+
             if (_timerFinished == null)
             {
                 _timerFinished = ElapsedSeconds.Where(x => x < 0)

@@ -76,7 +76,7 @@ namespace _Main.Scripts.GameState
             {
                 if (_pulseTweener != null)
                 {
-                    _pulseTweener.Pause();
+                    _pulseTweener.Rewind();
                 }
                 _settings.CircleRender.rectTransform.transform.localScale = Vector3.one;
             }
