@@ -75,11 +75,7 @@ namespace DG.Tweening
             if (Started) Apply(0);
         }
 
-        public void Kill()
-        {
-            Playing = false;
-            DOTween.Remove(this);
-        }
+        public void Kill() => DOTween.Remove(this);
     }
 
     public class Tweener : Tween
