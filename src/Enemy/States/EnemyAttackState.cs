@@ -22,7 +22,7 @@ namespace Enemy.States
             public float MovementSpeed => _movementSpeed;
         }
         
-        protected readonly EnemyController ux;
+        protected readonly EnemyController _enemyController;
         protected readonly Settings _settings;
         protected readonly EnemyDeadState.Settings _deadStateSettings;
 
@@ -36,7 +36,7 @@ namespace Enemy.States
             Settings settings,
             EnemyDeadState.Settings deadStateSettings)
         {
-            ux = enemyController;
+            _enemyController = enemyController;
             _settings = settings;
             _deadStateSettings = deadStateSettings;
         }
@@ -44,9 +44,9 @@ namespace Enemy.States
         public virtual void EnterState(object[] args = null)
         {
             if (_deadStateSettings.AttackingSprite != null)
-                ux.CurrentSprite = _deadStateSettings.AttackingSprite;
+                _enemyController.CurrentSprite = _deadStateSettings.AttackingSprite;
 
-            ux.Velocity = ((Vector2)ux.TargetTransform.position - ux.Position).normalized * _settings.MovementSpeed;
+            _enemyController.Velocity = ((Vector2)_enemyController.TargetTransform.position - _enemyController.Position).normalized * _settings.MovementSpeed;
         }
 
         public virtual void ExitState()
@@ -75,12 +75,12 @@ namespace Enemy.States
 
         private void Rotate()
         {
-            ux.Rotation = (ux.Rotation + _settings.RotationSpeed * Time.deltaTime) % 360;
+            _enemyController.Rotation = (_enemyController.Rotation + _settings.RotationSpeed * Time.deltaTime) % 360;
         }
 
         private void MoveTowardsBase()
         {
-            ux.Velocity = ((Vector2)ux.TargetTransform.position - ux.Position).normalized * _settings.MovementSpeed;
+            _enemyController.Velocity = ((Vector2)_enemyController.TargetTransform.position - _enemyController.Position).normalized * _settings.MovementSpeed;
         }
     }
 
