@@ -57,10 +57,10 @@ namespace Enemy
                 _currentStateHandler.FixedUpdate();
         }
         
-        public void OnCollision(Collision2D collidedObjectId)
+        public void OnCollision(Collision2D collision)
         {
             if(_currentStateHandler != null)
-                _currentStateHandler.OnCollision(collidedObjectId);
+                _currentStateHandler.OnCollision(collision);
         }
 
     }

@@ -4,6 +4,6 @@ namespace Enemy.Interfaces
 {
     public interface ICollisionHandler
     {
-        void OnCollision(Collision2D collidedObjectId);
+        void OnCollision(Collision2D collision);
     }
 }

@@ -61,17 +61,17 @@ namespace Enemy.States
             MoveTowardsBase();
         }
         
-        public virtual void OnCollision(Collision2D collidedObjectId)
+        public virtual void OnCollision(Collision2D collision)
         {
-            if (collidedObjectId.collider.CompareTag("Stent"))
-                OnStentCollision(collidedObjectId);
-            else if (collidedObjectId.collider.CompareTag("Base"))
-                OnBaseCollision(collidedObjectId);
+            if (collision.collider.CompareTag("Stent"))
+                OnStentCollision(collision);
+            else if (collision.collider.CompareTag("Base"))
+                OnBaseCollision(collision);
         }
 
-        public abstract void OnStentCollision(Collision2D collidedObjectId);
+        public abstract void OnStentCollision(Collision2D collision);
         
-        public abstract void OnBaseCollision(Collision2D collidedObjectId);
+        public abstract void OnBaseCollision(Collision2D collision);
 
         private void Rotate()
         {
@@ -106,14 +106,14 @@ namespace Enemy.States
             _enemySettings = enemySettings;
         }
         
-        public override void OnStentCollision(Collision2D collidedObjectId)
+        public override void OnStentCollision(Collision2D collision)
         {
             _enemySettings.Rigidbody2D.simulated = false;
-            StateManager.ChangeState((int)EnemyStates.Dead, new object[] { collidedObjectId.contacts[0].point});
-            _enemyController.StentCollisionsPool.Spawn(collidedObjectId.contacts[0].point, 0.4f);
+            StateManager.ChangeState((int)EnemyStates.Dead, new object[] { collision.contacts[0].point});
+            _enemyController.StentCollisionsPool.Spawn(collision.contacts[0].point, 0.4f);
         }
 
-        public override void OnBaseCollision(Collision2D collidedObjectId)
+        public override void OnBaseCollision(Collision2D collision)
         {
             StateManager.ChangeState((int)EnemyStates.Capture, new object[] { _enemyController.BuildingFacade });
             _enemyController.BuildingCollisionsPool.Spawn(_enemyController.BuildingFacade.transform.position + Vector3.back, 1f);

@@ -21,10 +21,10 @@ namespace Enemy.CigarEnemy.States
 			_healthController = healthController;
 		}
 		
-		public override void OnStentCollision(Collision2D collidedObjectId)
+		public override void OnStentCollision(Collision2D collision)
 		{
 			_healthController.HealthPoints--;
-			_enemyController.StentCollisionsPool.Spawn(collidedObjectId.contacts[0].point, 0.4f);
+			_enemyController.StentCollisionsPool.Spawn(collision.contacts[0].point, 0.4f);
 
 			if (_healthController.HealthPoints > 0)
 			{
@@ -32,7 +32,7 @@ namespace Enemy.CigarEnemy.States
 			}
 			else
 			{
-				StateManager.ChangeState(1, new object[] {collidedObjectId.contacts[0].point});
+				StateManager.ChangeState(1, new object[] {collision.contacts[0].point});
 			}
 		}
 	}

@@ -24,14 +24,14 @@ namespace Enemy.GoodEnemy.States
         {
         }
         
-        public override void OnStentCollision(Collision2D collidedObjectId)
+        public override void OnStentCollision(Collision2D collision)
         {
             _enemySettings.Rigidbody2D.simulated = false;
-            StateManager.ChangeState((int)GoodEnemyStates.Dead, new object[] { collidedObjectId.contacts[0].point });
-            _enemyController.StentCollisionsPool.Spawn(collidedObjectId.contacts[0].point, 0.4f);
+            StateManager.ChangeState((int)GoodEnemyStates.Dead, new object[] { collision.contacts[0].point });
+            _enemyController.StentCollisionsPool.Spawn(collision.contacts[0].point, 0.4f);
         }
 
-        public override void OnBaseCollision(Collision2D collidedObjectId)
+        public override void OnBaseCollision(Collision2D collision)
         {
             StateManager.ChangeState((int)GoodEnemyStates.Capture, new object[] { _enemyController.BuildingFacade });
             _enemyController.BuildingCollisionsPool.Spawn(_enemyController.BuildingFacade.transform.position + Vector3.back *1f, 1f);
