@@ -34,6 +34,6 @@ public class MapAnimationController : IMapAnimation, IInitializable
 
     public void ZoomMap(Action onZoomFinished)
     {
-        _mapScrollRect.content.DOScale(new Vector3(1f, 1f, 1f), 2f).OnComplete(() => onZoomFinished());
+        _mapScrollRect.content.DOScale(Vector3.one, 2f).OnComplete(() => onZoomFinished());
     }
 }

@@ -32,7 +32,7 @@ namespace Enemy.CigarEnemy.States
 			}
 			else
 			{
-				StateManager.ChangeState(1, new object[] {collision.contacts[0].point});
+				StateManager.ChangeState((int)EnemyStates.Dead, new object[] {collision.contacts[0].point});
 			}
 		}
 	}

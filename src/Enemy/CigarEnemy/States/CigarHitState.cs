@@ -32,7 +32,7 @@ namespace Enemy.CigarEnemy.States
 				DOTween.To(
 					() => _enemyController.Velocity,
 					y => _enemyController.Velocity = y,
-					Vector2.zero, 0.5f).OnComplete(() => { _stateManager.ChangeState(0); })
+					Vector2.zero, 0.5f).OnComplete(() => { _stateManager.ChangeState((int)EnemyAttackState.EnemyStates.Attack); })
 			);
 		}
 

@@ -34,7 +34,7 @@ namespace Enemy.GoodEnemy.States
         public override void OnBaseCollision(Collision2D collision)
         {
             StateManager.ChangeState((int)GoodEnemyStates.Capture, new object[] { _enemyController.BuildingFacade });
-            _enemyController.BuildingCollisionsPool.Spawn(_enemyController.BuildingFacade.transform.position + Vector3.back *1f, 1f);
+            _enemyController.BuildingCollisionsPool.Spawn(_enemyController.BuildingFacade.transform.position + Vector3.back, 1f);
         }
     }
 }
