@@ -1,6 +1,6 @@
 // Small working replacement for DOTween (DG.Tweening; the tween library is not served by a registry):
 // tweens advance each frame by scaled time; DOTween.To for float and Vector2, OnComplete, the shortcut
-// tweens the game calls, and sequences with Append, Insert, loops, Restart, Pause, Rewind and Kill.
+// tweens the game calls, and sequences with Append, Insert, loops, Restart, Rewind and Kill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,8 +64,6 @@ namespace DG.Tweening
             Playing = true;
             DOTween.Play(this);
         }
-
-        public void Pause() => Playing = false;
 
         // Goes back to the start of the first loop and pauses there.
         public void Rewind()
